@@ -1,0 +1,16 @@
+using System;
+
+namespace solviRo.UI
+{
+	/// <summary>
+	/// The sheet buttons that a page enables with SetWizardButtons; the others are disabled.
+	/// </summary>
+	[Flags]
+	public enum WizardButtons
+	{
+		None   = 0x0000,
+		Back   = 0x0001,
+		Next   = 0x0002,
+		Finish = 0x0004
+	}
+}
