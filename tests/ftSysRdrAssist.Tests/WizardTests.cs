@@ -13,6 +13,8 @@ namespace solviRo.Tests
 			using (Wizard wizard = new Wizard(data, null))
 			{
 				WizardDriver d = wizard.Driver;
+				// No publisher runs here: the wizard works all the same, without descriptions
+				Assert.Null(d.Description("10/1/0"));
 				Assert.Equal("WelcomePage", d.Page);
 				Assert.Equal("Next", d.Buttons);
 				d.Click("nextButton");
