@@ -91,22 +91,32 @@ namespace solviRo.Tests
 			}
 			using (Process program = Process.Start(info))
 			{
-				if (closeBox)
+				try
 				{
-					string window = Shell("timeout", "60 xdotool search --sync --name ^ftSysRdrAssist$").Trim().Split('\n')[0];
-					Assert.False(program.HasExited, "the program ended before its box was closed");
-					Shell("xdotool", "windowfocus --sync " + window + " key Return");
+					if (closeBox)
+					{
+						string window = Shell("timeout", "60 xdotool search --sync --onlyvisible --name ^ftSysRdrAssist$").Trim().Split('\n')[0];
+						Assert.False(program.HasExited, "the program ended before its box was closed");
+						// Return on the box until the program ends: a new box may not take keys at once
+						for (int tries = 0; tries < 60 && !program.WaitForExit(500); tries++)
+						{
+							Shell("xdotool", "windowfocus " + window + " key Return", false);
+						}
+					}
+					Assert.True(program.WaitForExit(60000), "the program did not end");
+					return program.ExitCode;
 				}
-				if (!program.WaitForExit(60000))
+				finally
 				{
-					program.Kill();
-					Assert.True(false, "the program did not end");
+					if (!program.HasExited)
+					{
+						program.Kill();
+					}
 				}
-				return program.ExitCode;
 			}
 		}
 
-		static string Shell(string command, string arguments)
+		static string Shell(string command, string arguments, bool check = true)
 		{
 			ProcessStartInfo info = new ProcessStartInfo(command, arguments);
 			info.UseShellExecute = false;
@@ -115,7 +125,7 @@ namespace solviRo.Tests
 			{
 				string output = process.StandardOutput.ReadToEnd();
 				process.WaitForExit();
-				Assert.True(0 == process.ExitCode, command + " " + arguments + " failed");
+				Assert.True(!check || 0 == process.ExitCode, command + " " + arguments + " failed");
 				return output;
 			}
 		}
