@@ -73,6 +73,7 @@ namespace solviRo.Tests
 			using (Wizard wizard = new Wizard(data, "11/1/0"))
 			{
 				WizardDriver d = wizard.Driver;
+				Assert.Equal("WelcomePage", d.Page);
 				d.Click("nextButton");
 				Assert.Equal("SourcePage", d.Page);
 				Assert.Equal("Target: 11/1/0", d.Text("m_targetLabel"));
