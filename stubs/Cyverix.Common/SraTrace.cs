@@ -57,7 +57,14 @@ namespace Cyverix.Common
 				DateTime.Now, m_name, Process.GetCurrentProcess().Id, level, text, Environment.NewLine);
 			lock (typeof(SraTrace))
 			{
-				File.AppendAllText(m_logFile, line);
+				try
+				{
+					File.AppendAllText(m_logFile, line);
+				}
+				catch (Exception)
+				{
+					// A line that cannot be written (another user's log, say) is dropped
+				}
 			}
 		}
 	}

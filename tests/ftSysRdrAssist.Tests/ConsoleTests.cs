@@ -57,9 +57,12 @@ namespace solviRo.Tests
 		[Fact]
 		public void Job9_OnlyAnAdministratorRuns()
 		{
-			Assert.Equal(10, Stand.Run(Stand.WmiData(), "mirror /t 11/1/0 /s 10/1/0", asNobody: true));
+			string data = Stand.WmiData();
+			// An administrator's run makes the trace log, which the other user cannot write
+			Assert.Equal(0, Stand.Run(data, "create /t 11/2/0"));
+			Assert.Equal(10, Stand.Run(data, "mirror /t 11/1/0 /s 10/1/0", asNobody: true));
 			// The wizard shows why first
-			Assert.Equal(10, Stand.Run(Stand.WmiData(), "", closeBox: true, asNobody: true));
+			Assert.Equal(10, Stand.Run(data, "", closeBox: true, asNobody: true));
 		}
 
 		[Fact]

@@ -54,7 +54,7 @@ namespace solviRo.Tests
 		/// <summary>
 		/// Runs ftSysRdrAssist.exe with the arguments and returns its exit code. With closeBox, the
 		/// program's message box must show, and is closed as a user would; asNobody runs it as a user
-		/// that is no administrator, from a copy of the program that this user can read.
+		/// that is no administrator, from a copy of the program that this user can read but not write.
 		/// </summary>
 		public static int Run(string data, string arguments, bool closeBox = false, bool asNobody = false)
 		{
@@ -67,9 +67,9 @@ namespace solviRo.Tests
 				Directory.CreateDirectory(bin);
 				foreach (string file in Directory.GetFiles(Bin))
 				{
-					File.Copy(file, Path.Combine(bin, Path.GetFileName(file)));
+					File.Copy(file, Path.Combine(bin, Path.GetFileName(file)), true);
 				}
-				Shell("chmod", "-R a+rwX " + folder);
+				Shell("chmod", "-R a+rX,go-w " + folder);
 				command = "setpriv";
 				arguments = "--reuid=65534 --regid=65534 --clear-groups mono \"" + Path.Combine(bin, "ftSysRdrAssist.exe") + "\" " + arguments;
 			}
@@ -85,7 +85,7 @@ namespace solviRo.Tests
 			if (asNobody && null != xauthority)
 			{
 				// The display's cookie, readable by the other user
-				File.Copy(xauthority, Path.Combine(folder, "Xauthority"));
+				File.Copy(xauthority, Path.Combine(folder, "Xauthority"), true);
 				Shell("chmod", "a+r " + Path.Combine(folder, "Xauthority"));
 				info.EnvironmentVariables["XAUTHORITY"] = Path.Combine(folder, "Xauthority");
 			}
