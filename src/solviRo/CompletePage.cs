@@ -128,8 +128,8 @@ namespace solviRo
             try
             {
                 // Assumes the SourcePage is second to last in the wizard's page list, just before
-                // this page. If the pages are reordered, the cast throws and the catch below only
-                // traces it.
+                // this page. If the pages are reordered, the cast throws and the catch below shows
+                // the failure.
                 int SourcePageIndex = GetWizard().Pages.Count - 2;
                 SourcePage sp = (SourcePage)GetWizard().Pages[SourcePageIndex];
                 m_targetPath = sp.m_targetPath;
@@ -163,9 +163,11 @@ namespace solviRo
             catch (Exception ex)
 
             {
-                // Errors are only traced. The labels keep their previous text, and Finish stays
-                // enabled from SetActive.
+                // An error fails the request as a refused one does: only Back is offered.
                 TR.Main.TraceX(ex);
+                m_resultLabel.Text = String.Format(TR.LocalIds.MethodFailed, ex.Message);
+                m_promptLabel.Text = TR.LocalIds.MethodFailedPrompt;
+                SetWizardButtons(WizardButtons.Back);
             }
         }
         #endregion

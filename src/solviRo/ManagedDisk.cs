@@ -214,6 +214,10 @@ namespace solviRo
 								//
 								GetSourceDisk(iter).Preffered = true;
 							}
+							else
+							{
+								GetSourceDisk(iter).Preffered = false;
+							}
 
 							m_allowedPartners.Add(iter, m_configuredDisks[iter]);
 						}
@@ -369,6 +373,12 @@ namespace solviRo
 							foreach (String partner in partners)
 							{
 								ManagementObject partnerObj = (ManagementObject)collection[partner];
+								if (null == partnerObj)
+								{
+									// Not a scanned disk, so no PLEX of this one
+									tgt = true;
+									continue;
+								}
 								String partnerName = (String)partnerObj["ObjectName"];
 								TR.Main.TraceV("ManagedDisk: Partner: {0}", partnerName);
 
@@ -440,10 +450,13 @@ namespace solviRo
 
 								PropertyData partnersProperty = slotMo.Properties["SlotPartners"];
 								ArrayList partners = new ArrayList();
-								foreach(Object partner in (System.Array)partnersProperty.Value)
+								if(null != partnersProperty.Value)
 								{
-									string partnerString = Convert.ToString(partner);
-									partners.Add(partnerString);
+									foreach(Object partner in (System.Array)partnersProperty.Value)
+									{
+										string partnerString = Convert.ToString(partner);
+										partners.Add(partnerString);
+									}
 								}
 
 								TR.Main.TraceV("SlotPartners for slot {0} are:", slotId);

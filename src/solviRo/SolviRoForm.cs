@@ -29,6 +29,11 @@ namespace solviRo {
 			Pages.Add(new TargetPage());
 			Pages.Add(new SourcePage());
 			Pages.Add(new CompletePage());	
+			// Localize the buttons
+			cancelButton.Text = TR.LocalIds.Cancel;
+			nextButton.Text = TR.LocalIds.Next;
+			backButton.Text = TR.LocalIds.Back;
+			finishButton.Text = TR.LocalIds.Finish;
 		}
 
 

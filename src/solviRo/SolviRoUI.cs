@@ -248,9 +248,9 @@ namespace solviRo
             }
             catch (Exception ex)
             {
-                // The exception is only traced, and the exit code keeps its value, 0 unless set
-                // above.
+                // An unexpected error ends with the generic failure code.
                 TR.Main.TraceX(ex);
+                exitCode = EXIT_FAILURE_GENERIC;
             }
             TR.Main.TraceV("- Main.ExecuteConsoleMode()");
             return exitCode;

@@ -69,6 +69,8 @@ namespace solviRo {
 			{
 				if(components != null)
 					components.Dispose();
+				m_timer.Dispose();
+				m_toolTip.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -238,13 +240,13 @@ namespace solviRo {
                 int i;
 
                 diskConfig = ManagedDisk.GetConfig();
+                this.m_sourcesListView.Items.Clear();
                 if (diskConfig.m_configuredDisks.Count > 0)
                 {
                     diskConfig.IdentifySourcesForTarget(m_targetPath);
                     if (diskConfig.m_allowedPartners.Count > 0)
                     {
                         i = 0;
-                        this.m_sourcesListView.Items.Clear();
                         
                         string path;
                         string objName;
@@ -257,7 +259,7 @@ namespace solviRo {
                             
                             path = disk.DevicePath;
                             objName = disk.ObjectName;
-                            m_sourcesListView.Items.Add(CreateListViewItem(path, objName));
+                            ListViewItem item = m_sourcesListView.Items.Add(CreateListViewItem(path, objName));
                             //
                             // preselect the preferred one.
                             //
@@ -265,7 +267,7 @@ namespace solviRo {
                             {
                                 TR.Main.TraceV("preselecting for {0}", path);
                                 m_sourcesListView.Focus();
-                                m_sourcesListView.Items[i].Selected = true;
+                                item.Selected = true;
 
                             }
                             ++i;

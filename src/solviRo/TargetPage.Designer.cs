@@ -48,6 +48,7 @@ namespace solviRo {
 		{
 			// This call is required by the Win Form Designer.
 			InitializeComponent();
+			InitTargetPageLabels();
 		}
 
         public TargetPage(string targetDevicePath) : base()
@@ -67,6 +68,8 @@ namespace solviRo {
 			{
 				if(components != null)
 					components.Dispose();
+				m_timer.Dispose();
+				m_toolTip.Dispose();
 			}
 			base.Dispose( disposing );
 		}

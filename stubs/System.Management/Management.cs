@@ -51,15 +51,15 @@ namespace System.Management
 			m_values = values;
 		}
 
+		/// <summary>
+		/// A property the instance does not have is one that is not set: its value is null.
+		/// </summary>
 		public PropertyData this[string propertyName]
 		{
 			get
 			{
 				object value;
-				if (!m_values.TryGetValue(propertyName, out value))
-				{
-					throw new ManagementException("Not found: property " + propertyName);
-				}
+				m_values.TryGetValue(propertyName, out value);
 				return new PropertyData(value);
 			}
 		}

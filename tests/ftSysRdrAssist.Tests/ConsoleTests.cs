@@ -13,6 +13,12 @@ namespace solviRo.Tests
 			string data = Stand.WmiData();
 			Assert.Equal(0, Stand.Run(data, "mirror /t 11/1/0 /s 10/1/0"));
 			Assert.Equal(new[] { "AddPhysicalDiskToRdrVirtualDisk 11/1/0 10/1/0" }, Stand.Requests(data));
+			// A partner that is no scanned disk leaves the other disks found
+			Assert.Equal(0, Stand.Run(Stand.WmiData(Stand.Disk("11/3/0")), "mirror /t 11/1/0 /s 10/1/0"));
+			// A request that fails with an error other than the driver's is no success
+			data = Stand.WmiData();
+			System.IO.Directory.CreateDirectory(data + ".requests");
+			Assert.Equal(1, Stand.Run(data, "mirror /t 11/1/0 /s 10/1/0"));
 		}
 
 		[Fact]

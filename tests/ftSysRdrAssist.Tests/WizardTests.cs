@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace solviRo.Tests
@@ -110,6 +111,48 @@ namespace solviRo.Tests
 				Assert.Equal("SourcePage", d.Page);
 				Assert.Equal("No configured disk was found, so there is no source disk.", d.Text("m_addRequestLabel"));
 				Assert.Equal("Back", d.Buttons);
+			}
+		}
+
+		[Fact]
+		public void SourcePageListsTheChosenTargetsSourcesOnly()
+		{
+			// Slot 11/1 lists no partners, and the first of slot 11/2 is gone: no source is preferred
+			string data = Stand.WmiData("//SRA_StorageEnclosure[@InstanceName='11']/SlotDescription[@SlotNumber='1']/SlotPartners", Stand.Disk("10/2/0"));
+			using (Wizard wizard = new Wizard(data, null))
+			{
+				WizardDriver d = wizard.Driver;
+				string selected;
+				d.Click("nextButton");
+				d.Select("m_TargetsListView", "11/2/0");
+				d.Click("nextButton");
+				Assert.Equal(new[] { "10/1/0" }, d.Rows("m_sourcesListView", out selected));
+				// A target with no sources shows none of the other target's
+				d.Click("backButton");
+				d.Select("m_TargetsListView", "11/1/0");
+				d.Click("nextButton");
+				Assert.Empty(d.Rows("m_sourcesListView", out selected));
+				Assert.Equal("No configured disk can be mirrored onto this target.", d.Text("m_addRequestLabel"));
+				Assert.Equal("Back", d.Buttons);
+			}
+			// Nine sources in slot 11/1, the preferred 10/5 first: they come in another order than the list's
+			string text = File.ReadAllText(Path.Combine(Stand.Bin, "wmi-sample.xml"));
+			string disks = "", partners = "<SlotPartners>10/5</SlotPartners>";
+			for (int slot = 4; slot <= 10; slot++)
+			{
+				disks += "<SSD_SCSIDisk InstanceName=\"10/" + slot + "/0\" ObjectName=\"Disk " + (slot + 2) + "\" ConfigState=\"7\" />";
+				partners += slot == 5 ? "" : "<SlotPartners>10/" + slot + "</SlotPartners>";
+			}
+			data = Stand.WmiData();
+			File.WriteAllText(data, text.Replace("<SlotPartners>10/1</SlotPartners><SlotPartners>10/2</SlotPartners>",
+				partners + "<SlotPartners>10/1</SlotPartners><SlotPartners>10/2</SlotPartners>").Replace("</wmi>", disks + "</wmi>"));
+			using (Wizard wizard = new Wizard(data, "11/1/0"))
+			{
+				WizardDriver d = wizard.Driver;
+				string selected;
+				d.Click("nextButton");
+				Assert.Equal(9, d.Rows("m_sourcesListView", out selected).Length);
+				Assert.Equal("10/5/0", selected);
 			}
 		}
 	}
